@@ -14,8 +14,8 @@ namespace SELVONOR
 			m_pLSOwner = pLSOwner;
 			if (m_pLSOwner != null)
 			{
-				// Paired with Module1.rft in ReleaseOwner.
-				Module1.rfc(m_pLSOwner);
+				// Paired with Module1.ReleaseLSOwner in ReleaseOwner.
+				Module1.AddRefLSOwner(m_pLSOwner);
 			}
 			FOwner = aOwner;
 		}
@@ -24,9 +24,9 @@ namespace SELVONOR
 		{
 			if (m_pLSOwner != null)
 			{
-				Module1.rft(m_pLSOwner);
+				Module1.ReleaseLSOwner(m_pLSOwner);
 			}
-			// Clearing the pointer keeps a second Dispose from calling rft again.
+			// Clearing the pointer keeps a second Dispose from calling ReleaseLSOwner again.
 			m_pLSOwner = null;
 		}
 

@@ -14,7 +14,7 @@ namespace SELVONOR
             // A reference is taken only for a non-null owner, matching the null check on release.
             if (m_pLSOwner != null)
             {
-                Module1.AddRefOwner(m_pLSOwner);
+                Module1.AddRefLSOwner(m_pLSOwner);
             }
             m_pOwner = pOwner;
         }
@@ -23,9 +23,9 @@ namespace SELVONOR
         {
             if (this.m_pLSOwner != null)
             {
-                Module1.ReleaseOwner(this.m_pLSOwner);
+                Module1.ReleaseLSOwner(this.m_pLSOwner);
             }
-            // Cleared after release so a repeated Dispose skips ReleaseOwner and the counted
+            // Cleared after release so a repeated Dispose skips Module1.ReleaseLSOwner and the counted
             // reference is dropped only once.
             this.m_pLSOwner = (TLSOwner*)0;
         }

@@ -15,7 +15,7 @@ namespace SELVONOR
             if (this.m_pLSOwner != null)
             {
                 // A null owner takes no reference, and ReleaseOwner skips it too.
-                Module1.AddRef(this.m_pLSOwner);
+                Module1.AddRefLSOwner(this.m_pLSOwner);
             }
             this.m_pOwner = pOwner;
         }
@@ -52,10 +52,10 @@ namespace SELVONOR
         {
             if (this.m_pLSOwner != null)
             {
-                Module1.DecRef(this.m_pLSOwner);
+                Module1.ReleaseLSOwner(this.m_pLSOwner);
             }
-            // Clearing the pointer keeps a second Dispose from calling DecRef again, so the count
-            // drops once per AddRef.
+            // Clearing the pointer keeps a second Dispose from calling ReleaseLSOwner again, so the count
+            // drops once per AddRefLSOwner.
             this.m_pLSOwner = null;
         }
     }
