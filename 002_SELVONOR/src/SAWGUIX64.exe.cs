@@ -3,6 +3,27 @@ public partial class LSMessageFilter : System.Windows.Forms.IMessageFilter, Syst
     private SELVONOR.GUIDlgCryptAby FOwner;
     private unsafe TLSStringList* m_pDropStringList;
     private unsafe TLSOwner* m_pLSOwner;
+    public unsafe LSMessageFilter(TLSOwner* pLSOwner, TLSStringList* pDropStringList, SELVONOR.GUIDlgCryptAby aOwner)
+    {
+        m_pLSOwner = pLSOwner;
+        if (m_pLSOwner != null)
+        {
+            Module1.AddRefLSOwner(m_pLSOwner);
+        }
+        m_pDropStringList = pDropStringList;
+        FOwner = aOwner;
+    }
+
+    public virtual bool PreFilterMessage(ref System.Windows.Forms.Message m)
+    {
+        if (m.Msg == 0x7f3)
+        {
+            FOwner.DoShowNormal();
+            return true;
+        }
+        return false;
+    }
+
     /// <summary>
     /// Each pointer is nulled after release, so a repeated Dispose skips the release calls instead
     /// of freeing the same native memory twice.
@@ -11,12 +32,12 @@ public partial class LSMessageFilter : System.Windows.Forms.IMessageFilter, Syst
     {
         if (m_pDropStringList != null)
         {
-            Module1.son(m_pDropStringList);
+            Module1.rhz(m_pDropStringList);
         }
         m_pDropStringList = null;
         if (m_pLSOwner != null)
         {
-            Module1.smh(m_pLSOwner);
+            Module1.ReleaseLSOwner(m_pLSOwner);
         }
         m_pLSOwner = null;
     }

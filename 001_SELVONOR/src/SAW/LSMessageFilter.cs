@@ -19,6 +19,36 @@ namespace SAW{
 
         private unsafe TLSOwner* m_pLSOwner;
 
+        public unsafe LSMessageFilter(TLSOwner* pLSOwner,TLSStringList* pDropStringList,SELVONOR.GUIDlgCryptAby aOwner){
+
+            m_pLSOwner=pLSOwner;
+
+            if (m_pLSOwner!=null){
+
+                Module1.AddRefLSOwner(m_pLSOwner);
+
+            }
+
+            m_pDropStringList=pDropStringList;
+
+            FOwner=aOwner;
+
+        }
+
+        public virtual bool PreFilterMessage(ref Message m){
+
+            if (m.Msg==0x7F3){
+
+                FOwner.DoShowNormal();
+
+                return true;
+
+            }
+
+            return false;
+
+        }
+
         private unsafe void FreeNativeObjects(){
 
             if (m_pDropStringList!=null){
@@ -33,7 +63,7 @@ namespace SAW{
 
             if (m_pLSOwner!=null){
 
-                Module1.rft(m_pLSOwner);
+                Module1.ReleaseLSOwner(m_pLSOwner);
 
             }
 
