@@ -33,7 +33,7 @@ public static unsafe class Module1
         }
     }
 
-    public static void rhz(TLSStringList* pStringList)
+    public static void FreeLSStringList(TLSStringList* pStringList)
     {
         Marshal.FreeHGlobal((IntPtr)pStringList);
     }

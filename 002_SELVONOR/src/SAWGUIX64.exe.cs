@@ -32,7 +32,7 @@ public partial class LSMessageFilter : System.Windows.Forms.IMessageFilter, Syst
     {
         if (m_pDropStringList != null)
         {
-            Module1.rhz(m_pDropStringList);
+            Module1.FreeLSStringList(m_pDropStringList);
         }
         m_pDropStringList = null;
         if (m_pLSOwner != null)

@@ -53,7 +53,7 @@ namespace SAW{
 
             if (m_pDropStringList!=null){
 
-                Module1.rhz(m_pDropStringList);
+                Module1.FreeLSStringList(m_pDropStringList);
 
             }
 
