@@ -32,9 +32,9 @@ namespace SELVONOR
             this.m_pLSOwner = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool a)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (a)
+            if (disposing)
             {
                 this.CleanUp();
             }

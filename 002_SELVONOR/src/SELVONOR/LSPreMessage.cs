@@ -40,9 +40,9 @@ namespace SELVONOR
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool bFromDestructor)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (bFromDestructor)
+            if (disposing)
             {
                 this.ReleaseOwner();
             }
