@@ -27,7 +27,7 @@ namespace SELVONOR
             }
             // Cleared after release so a repeated Dispose skips Module1.ReleaseLSOwner and the counted
             // reference is dropped only once.
-            this.m_pLSOwner = (TLSOwner*)0;
+            this.m_pLSOwner = null;
         }
 
         public virtual bool PreFilterMessage(ref Message m)

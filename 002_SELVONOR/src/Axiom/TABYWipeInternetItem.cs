@@ -20,7 +20,7 @@ namespace Axiom
 			}
 			// Zeroing makes a repeated Dispose skip the free, so the native block is released at
 			// most once.
-			pAPMWipeInternetSettings = (long)0;
+			pAPMWipeInternetSettings = 0;
 
 		}
 
