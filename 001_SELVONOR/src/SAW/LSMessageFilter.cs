@@ -71,7 +71,7 @@ namespace SAW{
 
         }
 
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing){
+        protected virtual void Dispose(bool disposing){
 
             // Native objects are freed only on explicit Dispose; the false path releases nothing.
             if (disposing){

@@ -1,8 +1,6 @@
 namespace SELVONOR
 {
     using System;
-    using System.Runtime.CompilerServices;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public class LSMessageFilter : IMessageFilter, IDisposable
@@ -32,7 +30,7 @@ namespace SELVONOR
             this.m_pLSOwner = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {
@@ -40,7 +38,6 @@ namespace SELVONOR
             }
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool PreFilterMessage(ref System.Windows.Forms.Message m)
         {
             bool flag = false;

@@ -1,7 +1,6 @@
 namespace SELVONOR
 {
     using System;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public class LSPreMessage : IMessageFilter, IDisposable
@@ -20,7 +19,6 @@ namespace SELVONOR
             this.m_pOwner = pOwner;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool PreFilterMessage(ref Message m)
         {
             bool ret = false;
@@ -40,7 +38,7 @@ namespace SELVONOR
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {
