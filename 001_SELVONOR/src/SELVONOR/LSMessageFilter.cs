@@ -33,7 +33,7 @@ namespace SELVONOR
 		public virtual bool PreFilterMessage(ref Message m)
 		{
 			bool result = false;
-			if (m.Msg == 2035)
+			if (m.Msg == 0x7F3)
 			{
 				// True stops further dispatch of this message.
 				result = true;
